@@ -45,6 +45,11 @@ public class MysteryBox : SingletonBehaviour<MysteryBox>
 
     bool _mysterySherlockActivated = false;
 
+    void Start()
+    {
+        StartTimer();
+    }
+
     public void StartTimer()
     {
         if (!_activated)

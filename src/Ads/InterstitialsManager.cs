@@ -71,6 +71,7 @@ namespace Ads
             earlyGameTimer = PlayerPrefs.GetInt("EarlyGameTimer");
             midGameTimer = PlayerPrefs.GetInt("MidGameTimer");
             lateGameTimer = PlayerPrefs.GetInt("LateGameTimer");
+            timerStarted = true;
 
             SetupTimer(MinionsManager.Instance.LastUnlockedMinion);
         }
@@ -153,7 +154,8 @@ namespace Ads
                 PlayerPrefs.SetInt("LateGameTimer", lateGameTimer);
             }
 
-            if(MinionsManager.Instance.LastUnlockedMinion >= earlyGameMinionIndex)
+            // The countdown waits for the saved thresholds, so the field defaults never allow an ad.
+            if(timerStarted && MinionsManager.Instance.LastUnlockedMinion >= earlyGameMinionIndex)
             {
                 if (!canDisplayAd)
                 {

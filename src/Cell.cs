@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Cell : MonoBehaviour
+{
+    public bool IsEmpty = true;
+}

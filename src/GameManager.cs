@@ -1,0 +1,6 @@
+public class GameManager : SingletonBehaviour<GameManager>
+{
+    public double CoinsSec;
+
+    public double Coins;
+}

@@ -1,0 +1,4 @@
+public class LevelSystem : SingletonBehaviour<LevelSystem>
+{
+    public int CurrentLevel;
+}
