@@ -79,13 +79,13 @@ public class MysteryBoxTests : SceneTest
         Purchaser.Instance.MasterBundleBought = masterBundle;
         Random.InitState(0);
 
-        var names = Enumerable.Range(0, 40).Select(_ =>
+        var shown = Enumerable.Range(0, 40).Select(_ =>
         {
             MysteryBox.Instance.ShowRewardPanel("");
-            return MysteryBox.Instance.MinionNameText.text;
+            return int.Parse(MysteryBox.Instance.MinionNameText.text.Split(' ')[1]);
         });
 
-        Assert.Equal(offered.Select(i => "Minion " + i), names.Distinct().OrderBy(n => n.Length).ThenBy(n => n));
+        Assert.Equal(offered, shown.Distinct().Order());
     }
 
     [Fact]
