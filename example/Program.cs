@@ -41,11 +41,7 @@ public static class Program
         switch (words[0])
         {
             case "wait":
-                int frames = (int)Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) / FrameSeconds);
-                for (int i = 0; i < frames; i++)
-                {
-                    HostLoop.Frame(FrameSeconds);
-                }
+                Wait(double.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "pause":
                 HostLoop.Pause(true);
@@ -56,6 +52,16 @@ public static class Program
             default:
                 Tap(words, line);
                 break;
+        }
+    }
+
+    /// <summary>Game time in frames of 0.1 s.</summary>
+    public static void Wait(double seconds)
+    {
+        int frames = (int)Math.Round(seconds / FrameSeconds);
+        for (int i = 0; i < frames; i++)
+        {
+            HostLoop.Frame(FrameSeconds);
         }
     }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using Ads;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 public class InterstitialsTests : SceneTest
 {

@@ -24,14 +24,6 @@ public abstract class SceneTest
         HostLoop.Screen = _screen;
     }
 
-    protected static void Wait(double seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / 0.1); i++)
-        {
-            HostLoop.Frame(0.1f);
-        }
-    }
-
     /// <summary>The screen lines printed since the last call.</summary>
     protected string[] Screen()
     {

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 public class WelcomeBackTests : SceneTest
 {
