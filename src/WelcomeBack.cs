@@ -123,11 +123,11 @@ public class WelcomeBack : SingletonBehaviour<WelcomeBack>
 
         WatchToDoubleText.text = Utilities.NiceFormatCPS(_earnedCoins * _coinsMultiplier, 2);
 
-        // Any multiplier other than 3, including the 2 used when the A/B test is off, is labelled
-        // X4.
-        DescriptionText.text = _coinsMultiplier == 3 ? "WATCH AN AD TO TRIPLE IT TO" : "WATCH AN AD TO X4 IT TO";
+        // Any multiplier other than 3, such as 4, or 2 when the A/B test is off, is labelled with
+        // its own value.
+        DescriptionText.text = _coinsMultiplier == 3 ? "WATCH AN AD TO TRIPLE IT TO" : "WATCH AN AD TO X" + _coinsMultiplier + " IT TO";
 
-        DoubleTripleText1.text = _coinsMultiplier == 3 ? "X3" : "X4";
+        DoubleTripleText1.text = "X" + _coinsMultiplier;
 
         SoundManager.Instance.PlaySound(Sounds.OpenGiftPanel);
 
@@ -153,9 +153,9 @@ public class WelcomeBack : SingletonBehaviour<WelcomeBack>
 
         DoubledPanel.SetActive(true);
 
-        DoubledTitleText.text = _coinsMultiplier == 3 ?"TREBLED!" : "X4!";
+        DoubledTitleText.text = _coinsMultiplier == 3 ?"TREBLED!" : "X" + _coinsMultiplier + "!";
 
-        DoubleTripleText2.text = _coinsMultiplier == 3 ? "X3" : "X4";
+        DoubleTripleText2.text = "X" + _coinsMultiplier;
 
         // Multiplies the already-halved amount, e.g. 3000 with x4 becomes 12000.
         _earnedCoins *= _coinsMultiplier;

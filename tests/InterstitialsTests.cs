@@ -45,8 +45,16 @@ public class InterstitialsTests : SceneTest
         Assert.Equal(0, AdsOnShopOpen());
     }
 
+    [Fact]
+    public void NoAdBelowTheEarlyThreshold()
+    {
+        SaveThresholds();
+        MinionsManager.Instance.LastUnlockedMinion = 5;
+        Wait(10.1);
+        Assert.Equal(0, AdsOnShopOpen());
+    }
+
     [Theory]
-    [InlineData(5, 0)]
     [InlineData(6, 90)]
     [InlineData(8, 75)]
     [InlineData(10, 60)]
@@ -66,7 +74,7 @@ public class InterstitialsTests : SceneTest
     public void CountdownAllowsTheNextAdOnlyAfterTheStageSeconds()
     {
         SaveThresholds();
-        Wait(3.5);
+        Wait(10.1);
         Assert.Equal(1, AdsOnShopOpen());
 
         Wait(74.5);

@@ -80,9 +80,9 @@ namespace Ads
         {
             if (earlyGameMinionIndex > 0)
             {
-                // Only true while the player is at or below the early threshold, e.g. threshold 6
-                // with last unlocked 4 or 6.
-                if (earlyGameMinionIndex >= MinionsManager.Instance.LastUnlockedMinion)
+                // Only true once the player has reached the early threshold, e.g. threshold 6
+                // with last unlocked 6 or 8.
+                if (MinionsManager.Instance.LastUnlockedMinion >= earlyGameMinionIndex)
                 {
                     canDisplayAd = true;
                 }
