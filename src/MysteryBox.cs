@@ -143,7 +143,7 @@ public class MysteryBox : SingletonBehaviour<MysteryBox>
 
             SoundManager.Instance.PlaySound(Sounds.DropBox);
 
-            SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.Drop_MysteryBox);
+            AnalyticsManager.Instance.SendEvent(AnalyticsEvent.Drop_MysteryBox);
         }
         else
         {
@@ -233,7 +233,7 @@ public class MysteryBox : SingletonBehaviour<MysteryBox>
 
     public void VideoWatchedCallback()
     {
-        SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.Video_MysteryBox);
+        AnalyticsManager.Instance.SendEvent(AnalyticsEvent.Video_MysteryBox);
 
         // Each video raises the offer one minion; once the maximum is reached the upgrade button
         // is hidden.

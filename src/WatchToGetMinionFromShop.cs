@@ -63,7 +63,7 @@ public class WatchToGetMinionFromShop : SingletonBehaviour<WatchToGetMinionFromS
         // If the board filled up during the video, no reward is given.
         if (Map.Instance.IsFreeCellAvailable())
         {
-            SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.Video_GetMinionFromShop);
+            AnalyticsManager.Instance.SendEvent(AnalyticsEvent.Video_GetMinionFromShop);
 
             CratesManager.Instance.SpawnCrate(_minionIndex, true);
 

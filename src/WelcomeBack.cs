@@ -147,7 +147,7 @@ public class WelcomeBack : SingletonBehaviour<WelcomeBack>
 
     public void OnVideoWatched()
     {
-        SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.Video_WelcomeBack);
+        AnalyticsManager.Instance.SendEvent(AnalyticsEvent.Video_WelcomeBack);
 
         Panel.SetActive(false);
 

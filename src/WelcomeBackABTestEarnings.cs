@@ -62,11 +62,11 @@ public class WelcomeBackABTestEarnings : MonoBehaviour
         {
             if (currentMultiplier == 3)
             {
-                SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X3_Show);
+                AnalyticsManager.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X3_Show);
             }
             else if (currentMultiplier == 4)
             {
-                SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X4_Show);
+                AnalyticsManager.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X4_Show);
             }
         }
     }
@@ -77,11 +77,11 @@ public class WelcomeBackABTestEarnings : MonoBehaviour
         {
             if (currentMultiplier == 3)
             {
-                SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X3_Watched);
+                AnalyticsManager.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X3_Watched);
             }
             else if (currentMultiplier == 4)
             {
-                SingletonBehaviour<AnalyticsManager>.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X4_Watched);
+                AnalyticsManager.Instance.SendEvent(AnalyticsEvent.WelcomeBackBC_X4_Watched);
             }
         }
     }
