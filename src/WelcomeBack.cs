@@ -59,24 +59,21 @@ public class WelcomeBack : SingletonBehaviour<WelcomeBack>
     void SaveQuitTime()
     {
         // ToBinary keeps the DateTime kind so FromBinary restores local time correctly.
-        long temp = System.DateTime.Now.ToBinary();
-        PlayerPrefs.SetString("QuitTime", temp.ToString());
+        PlayerPrefs.SetString("QuitTime", DateTime.Now.ToBinary().ToString());
     }
 
     void LoadWithDelay()
     {
         if (TutorialManager.Instance.currentStep == TutorialStep.Finished)
         {
-            string temp = PlayerPrefs.GetString("QuitTime");
+            string quitTime = PlayerPrefs.GetString("QuitTime");
 
-            if (!string.IsNullOrEmpty(temp))
+            if (!string.IsNullOrEmpty(quitTime))
             {
-                long temp2 = System.Convert.ToInt64(temp);
-
                 //convert string to DateTime
-                DateTime oldDate = DateTime.FromBinary(temp2);
+                DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(quitTime));
 
-                TimeSpan difference = System.DateTime.Now - oldDate;
+                TimeSpan difference = DateTime.Now - oldDate;
 
                 // Absences of 3 minutes or less give nothing; the reward is capped at 600 seconds
                 // (10 minutes).
