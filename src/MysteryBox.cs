@@ -127,16 +127,16 @@ public class MysteryBox : SingletonBehaviour<MysteryBox>
 
         if (rnd < _chanceToDrop)
         {
-            GameObject wb = Instantiate(MystebyBoxPrefab);
+            GameObject box = Instantiate(MystebyBoxPrefab);
             Transform freeTransform = Map.Instance.GetRndFreeCellTransform();
 
-            wb.transform.SetParent(freeTransform);
+            box.transform.SetParent(freeTransform);
             // Marks the cell occupied at once so later free-cell lookups skip it.
             freeTransform.GetComponent<Cell>().IsEmpty = false;
 
-            wb.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 10);
+            box.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 10);
 
-            wb.transform.localScale = new Vector2(MapSettings.Instance.GetCrateScale(LevelSystem.Instance.CurrentLevel),
+            box.transform.localScale = new Vector2(MapSettings.Instance.GetCrateScale(LevelSystem.Instance.CurrentLevel),
                 MapSettings.Instance.GetCrateScale(LevelSystem.Instance.CurrentLevel));
 
             _currTimer = _timer;
