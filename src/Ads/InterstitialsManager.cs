@@ -191,21 +191,21 @@ namespace Ads
             string[] splitStr = s.Split(':');
 
             // Expects exactly three comma-separated parts after the colon, each "minion N(S sec)".
-            string[] split_00 = splitStr[1].Split(',');
+            string[] stages = splitStr[1].Split(',');
 
-            string[] split_early = split_00[0].Split(new string[] { "minion " }, StringSplitOptions.None);
+            string[] split_early = stages[0].Split(new string[] { "minion " }, StringSplitOptions.None);
             string[] split_eg_minionAndTimer = split_early[1].Split('(');
             int minion = Convert.ToInt32(split_eg_minionAndTimer[0]);
             string[] timerE = split_eg_minionAndTimer[1].Split(new string[] { "sec" }, StringSplitOptions.None);
             int timeE = Convert.ToInt32(timerE[0]);
 
-            string[] split_mid = split_00[1].Split(new string[] { "minion " }, StringSplitOptions.None);
+            string[] split_mid = stages[1].Split(new string[] { "minion " }, StringSplitOptions.None);
             string[] split_m_minionAndTimer = split_mid[1].Split('(');
             int minionMid = Convert.ToInt32(split_m_minionAndTimer[0]);
             string[] timerM = split_m_minionAndTimer[1].Split(new string[] { "sec" }, StringSplitOptions.None);
             int timeM = Convert.ToInt32(timerM[0]);
 
-            string[] split_late = split_00[2].Split(new string[] { "minion " }, StringSplitOptions.None);
+            string[] split_late = stages[2].Split(new string[] { "minion " }, StringSplitOptions.None);
             string[] split_l_minionAndTimer = split_late[1].Split('(');
             int minionLate = Convert.ToInt32(split_l_minionAndTimer[0]);
             string[] timerL = split_l_minionAndTimer[1].Split(new string[] { "sec" }, StringSplitOptions.None);
